@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Android.App;
+using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
 using Android.OS;
