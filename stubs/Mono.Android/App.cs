@@ -111,7 +111,10 @@ namespace Android.App
 
 		public void Draw(Canvas canvas)
 		{
-			new[] { title, message }.Concat(items?.Select((item, i) => i + ": " + item) ?? []).Where(t => t != null).ToList().ForEach(t => canvas.DrawText(t, 0, 0, null));
+			foreach (string text in new[] { title, message }.Where(t => t != null))
+				canvas.DrawText(text, 0, 0, null);
+			for (int i = 0; items != null && i < items.Length; i++)
+				canvas.DrawText(i + ": " + items[i], 0, 0, null);
 			View?.Draw(canvas);
 		}
 
