@@ -214,7 +214,6 @@ namespace jalvera.droidapp.common.activities
 				AppClass myAppClass = ClassManager.PopulateAppClass (sData);
 				myAppClasses.Classes.Add (myAppClass.Class);
 			} else {
-				myAppClasses = ClassManager.PopulateAppClasses (sData);
 				// A positive setting filters the groups through GetAppClasses; zero or less keeps
 				// them all.
 				if (piClassSettings > 0) {
