@@ -75,7 +75,7 @@ namespace jalvera.droidapp.common.activities
 			actionBar.SetDisplayShowHomeEnabled (true);
 			actionBar.SetDisplayHomeAsUpEnabled (true);
 
-			Typeface weatherFont = Typeface.CreateFromAsset (Assets, "fonts/Roboto-Light.ttf");
+			Typeface fontRobotoLight = Typeface.CreateFromAsset (Assets, "fonts/Roboto-Light.ttf");
 
 			if (ScreenCalculations.IsTablet(Resources.DisplayMetrics))
 			{
@@ -86,7 +86,7 @@ namespace jalvera.droidapp.common.activities
 				AppTitle.SetTextSize(ComplexUnitType.Sp, local.Constants.FontSizes.Phone.ScreenHeader);
 			}
 
-			AppTitle.SetTypeface(weatherFont, TypefaceStyle.Bold);
+			AppTitle.SetTypeface(fontRobotoLight, TypefaceStyle.Bold);
 
 			// DataLocation is expected to end with a separator, e.g. "XML/" gives
 			// "XML/classheaders.xml".
