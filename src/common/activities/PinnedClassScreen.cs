@@ -115,7 +115,7 @@ namespace jalvera.droidapp.common.activities
 
 			// SetStatusBarColor exists only from API 21, so older devices keep their default
 			// status bar.
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
 			{
 				this.Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
 				this.Window.SetStatusBarColor (Color.LightGray);
