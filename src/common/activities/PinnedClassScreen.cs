@@ -103,9 +103,9 @@ namespace jalvera.droidapp.common.activities
 
 			Android.Graphics.Typeface fontRobotoLight = Typeface.CreateFromAsset (Assets, "fonts/Roboto-Light.ttf");
 			if (ScreenCalculations.IsTablet (this.Resources.DisplayMetrics) == false) {
-				customTitle.SetTextSize (ComplexUnitType.Dip, 14f);
+				customTitle.SetTextSize (ComplexUnitType.Dip, local.Constants.FontSizes.Phone.ScreenHeader);
 			} else {
-				customTitle.SetTextSize (ComplexUnitType.Dip, 21f);
+				customTitle.SetTextSize (ComplexUnitType.Dip, local.Constants.FontSizes.Tablet.ScreenHeader);
 			}
 			customTitle.SetTypeface (fontRobotoLight, TypefaceStyle.Bold);
 
